@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace SimpleJson
+{
+    public class JsonArray : List<object>
+    {
+    }
+}
