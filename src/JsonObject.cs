@@ -330,7 +330,7 @@ namespace SimpleJson
 
         public bool Contains(KeyValuePair<string, object> item)
         {
-            return this._members.ContainsKey(item.Key) && this._members[item.Key] == item.Value;
+            return this._members.ContainsKey(item.Key) && Equals(this._members[item.Key], item.Value);
         }
 
         public void CopyTo(KeyValuePair<string, object>[] array, int arrayIndex)

@@ -110,6 +110,7 @@ namespace SimpleJson.Tests
             Assert.Equal(2L, obj[1]);
             Assert.Throws<ArgumentOutOfRangeException>(() => obj[3]);
             Assert.True(obj.TryGetValue("c", out object c));
+            Assert.True(obj.Contains(new KeyValuePair<string, object>("b", 2L)));
             Assert.False(obj.Contains(new KeyValuePair<string, object>("c", "y")));
             Assert.Equal(new[] { "a", "b", "c" }, obj.Keys);
             Assert.Equal(new object[] { 0L, 2L, "x" }, obj.Values);
