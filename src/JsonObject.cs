@@ -109,7 +109,7 @@ namespace SimpleJson
             {
                 foreach (var pair in jsValue)
                 {
-                    result.Add(pair.Key, (int)pair.Value);
+                    result.Add(pair.Key, (int)((long)pair.Value));
                 }
             }
         }
@@ -121,7 +121,7 @@ namespace SimpleJson
             {
                 foreach (var pair in jsValue)
                 {
-                    result.Add(Convert.ToInt32(pair.Key), (int)pair.Value);
+                    result.Add(Convert.ToInt32(pair.Key), (int)((long)pair.Value));
                 }
             }
         }
@@ -256,7 +256,10 @@ namespace SimpleJson
         }
         public void decode(JsonObject obj)
         {
-
+            foreach (KeyValuePair<string, object> pair in obj)
+            {
+                this[pair.Key] = pair.Value;
+            }
         }
 
         public object this[int index]

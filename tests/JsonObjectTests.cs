@@ -73,6 +73,22 @@ namespace SimpleJson.Tests
         }
 
         [Fact]
+        public void PopReadsNumberMaps()
+        {
+            JsonObject obj = JsonObject.CreateFromString("{\"m\":{\"1\":2},\"a\":[]}");
+
+            obj.pop("m", out Dictionary<string, int> byName);
+            obj.pop("m", out Dictionary<int, int> byNumber);
+            obj.pop("m", out Dictionary<int, long> longs);
+            obj.pop("a", out Dictionary<string, int> none);
+
+            Assert.Equal(2, byName["1"]);
+            Assert.Equal(2, byNumber[1]);
+            Assert.Equal(2L, longs[1]);
+            Assert.Empty(none);
+        }
+
+        [Fact]
         public void PopReadsMapsOfLists()
         {
             JsonObject obj = JsonObject.CreateFromString("{\"m\":{\"1\":[1,2],\"2\":[3]}}");
@@ -122,6 +138,17 @@ namespace SimpleJson.Tests
             Assert.Equal(2, obj.Count);
             obj.Clear();
             Assert.Empty(obj);
+        }
+
+        [Fact]
+        public void DecodeTakesTheMembersOfAnEncodedObject()
+        {
+            JsonObject source = JsonObject.CreateFromString("{\"a\":1,\"b\":[2]}");
+            JsonObject target = JsonObject.CreateFromString("{\"a\":0}");
+
+            target.decode(source.encode());
+
+            Assert.Equal(source.ToString(), target.ToString());
         }
     }
 }
