@@ -48,10 +48,12 @@ namespace SimpleJson
 
         public static JsonObject CreateFromFile(string filename)
         {
-            FileStream stream = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite, 4096, true);
+            FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 4096, true);
             if (stream == null) { return null; }
-            StreamReader reader = new StreamReader(stream);
-            return CreateFromString(reader.ReadToEnd());
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                return CreateFromString(reader.ReadToEnd());
+            }
         }
 
         public void pop(string key, out List<int> result)
@@ -79,7 +81,7 @@ namespace SimpleJson
             try
             {
                 result = (JsonArray)value;
-                return true;
+                return result != null;
             }
             catch
             {
@@ -93,7 +95,7 @@ namespace SimpleJson
             try
             {
                 result = (JsonObject)value;
-                return true;
+                return result != null;
             }
             catch
             {
@@ -177,7 +179,7 @@ namespace SimpleJson
         public void pop(string key, out Dictionary<int, List<long>> result)
         {
             result = new Dictionary<int, List<long>>();
-            JsonObject jsValue = (JsonObject)this[key];
+            JsonObject jsValue;
             if (IsJsonObject(this[key], out jsValue))
             {
                 foreach (var pair in jsValue)
@@ -359,7 +361,7 @@ namespace SimpleJson
 
         public bool Remove(KeyValuePair<string, object> item)
         {
-            return this._members.Remove(item.Key);
+            return this.Contains(item) && this._members.Remove(item.Key);
         }
 
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
