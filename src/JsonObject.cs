@@ -200,9 +200,7 @@ namespace SimpleJson
             result = new List<int>();
             for (int i = 0; i < jsArr.Count; ++i)
             {
-                object jsValue = jsArr[i];
-
-                result.Add((int)((long)jsValue));
+                result.Add((int)((long)jsArr[i]));
             }
         }
         private static void popArray(JsonArray jsArr, out List<long> result)
@@ -210,9 +208,7 @@ namespace SimpleJson
             result = new List<long>();
             for (int i = 0; i < jsArr.Count; ++i)
             {
-                object jsValue = jsArr[i];
-
-                result.Add((long)jsValue);
+                result.Add((long)jsArr[i]);
             }
         }
 
@@ -221,9 +217,7 @@ namespace SimpleJson
             result = new List<string>();
             for (int i = 0; i < jsArr.Count; ++i)
             {
-                object jsValue = jsArr[i];
-
-                result.Add((string)jsValue);
+                result.Add((string)jsArr[i]);
             }
         }
 
